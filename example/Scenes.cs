@@ -174,13 +174,13 @@ public static class Scenes
         var bridge = Make("BridgeTrigger", map, 0, 0.5f, 6).AddComponent<BridgeController>();
         bridge.Bridge = Make("Bridge", map, 0, 0, 7);
         bridge.Bridge.SetActive(false);
-        var platform = Make("Platform", map, 0, 0, 10);
+        var platform = Make("Platform", map, 1, 0, 10);
         platform.AddComponent<Rigidbody>();
-        platform.AddComponent<moveobjcontroller>().endx = 3;
-        var platformZ = Make("PlatformZ", map, 10, 0, 0);
+        platform.AddComponent<moveobjcontroller>().endx = 4;
+        var platformZ = Make("PlatformZ", map, 10, 0, 1);
         platformZ.AddComponent<Rigidbody>();
         var moveZ = platformZ.AddComponent<moveobjcontroller>();
-        moveZ.endz = 3;
+        moveZ.endz = 4;
         moveZ.move = false;
         Make("PlatformTrigger", map, 10, 0.5f, -1).AddComponent<triggermovecontroller>().moveobj = moveZ;
         return map;
