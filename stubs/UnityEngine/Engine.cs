@@ -62,7 +62,6 @@ namespace UnityEngine
                 foreach (var body in All.Select(o => o.GetComponent<Rigidbody>()).Where(b => b != null).ToList())
                     body.transform.position += body.velocity * FrameTime;
             }
-            StartPending();
             Send("Update");
             foreach (var routine in routines.ToList())
             {
