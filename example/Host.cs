@@ -102,8 +102,10 @@ public class Host
     /// <summary>The handler on the object at path or its nearest parent.</summary>
     T Handler<T>(string path) where T : class
     {
-        for (var at = Find(path)?.transform; at != null; at = at.parent)
+        var found = Find(path);
+        for (var at = found?.transform; at != null; at = at.parent)
             if (at.GetComponent<T>() is T handler) return handler;
+        if (found != null) output.WriteLine("no stick at " + path);
         return null;
     }
 
