@@ -208,12 +208,7 @@ public static class Scenes
         return stick;
     }
 
-    static Button Button(string name, GameObject parent, Action onClick)
-    {
-        var button = Make(name, parent).AddComponent<Button>();
-        button.onClick = onClick;
-        return button;
-    }
+    static Button Button(string name, GameObject parent, Action onClick) => Wire(Make(name, parent).transform, onClick);
 
     static Button Wire(Component script, Action onClick)
     {
