@@ -17,12 +17,16 @@ public class moveobjcontroller : MonoBehaviour {
 	float speed = 0.02f;
 	float time = 0f;
 	public bool move = true;
+	bool movex, movez;
 
 	// Use this for initialization
 	void Start () {
 		// Start always overwrites the inspector start values with the current position.
 		startx = this.gameObject.transform.position.x;
 		startz = this.gameObject.transform.position.z;
+		// The axis is chosen once, before a swap can make an end 0.
+		movex = endx != 0;
+		movez = endz != 0;
 	}
 	
 	// Update is called once per frame
@@ -33,9 +37,9 @@ public class moveobjcontroller : MonoBehaviour {
 	void FixedUpdate () {
 		if (move)
 		{
-		// An end value of exactly 0 disables that axis, so X takes priority and a platform cannot
-		// target 0.
-		if (endx != 0)//arah x
+		// An end value of exactly 0 at Start disables that axis, so X takes priority and a platform
+		// cannot target 0.
+		if (movex)//arah x
 		{
 			if (startx < endx)//kiri ke kanan
 			{
@@ -62,7 +66,7 @@ public class moveobjcontroller : MonoBehaviour {
 				}
 			}
 		}
-		else if (endz != 0)//arah z
+		else if (movez)//arah z
 		{
 			
 				// Same back-and-forth rule as X, applied along Z.

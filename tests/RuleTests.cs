@@ -47,9 +47,12 @@ public class RuleTests : GameTest
     public void PlatformsTurnBackAtTheirEndOnXAndOnZ()
     {
         Play(1);
-        Run("enter PlatformTrigger", "wait 4");
+        // The X platform starts at 0, an end it returns to.
+        At("Platform").transform.position = new Vector3(0, 0, 10);
+        At("Platform").GetComponent<moveobjcontroller>().startx = 0;
+        Run("enter PlatformTrigger", "wait 5");
         Assert.Equal(3f, At("Platform").transform.position.x, 0.2f);
-        Assert.Equal(3f, At("PlatformZ").transform.position.z, 0.2f);
+        Assert.Equal(2f, At("PlatformZ").transform.position.z, 0.2f);
     }
 
     [Theory]
