@@ -119,7 +119,7 @@ public class navigation : MonoBehaviour {
 			}else if(Input.touchCount == 1 || Input.touchCount == 0){
 				if (movecamerastat) {
 					Vector3 a = movecam.retInput ();
-					movecamera (a.x, a.z);
+					movecamera (a.x * Time.deltaTime, a.z * Time.deltaTime);
 				}
 			}
 		}

@@ -56,16 +56,21 @@ public class RuleTests : GameTest
     }
 
     [Theory]
-    [InlineData(1, 9f)]
-    [InlineData(47, 16f)]
-    public void CameraStickPansUntilAStepWouldLeaveTheBand(int level, float lastX)
+    [InlineData(1, 10f)]
+    [InlineData(47, 17f)]
+    public void CameraStickPansOneUnitASecondUntilAStepWouldLeaveTheBand(int level, float bound)
     {
         PlayerPrefs.SetInt("Cam", 1);
         Play(level);
-        Run("stick Canvas/PanelGame/PanelCamera/JoystickMoveCamera/BackgroundImage 100 0", "wait 0.3");
-        Assert.Equal(lastX, At("Main Camera").transform.position.x);
+        var camera = At("Main Camera").transform;
+        var x = camera.position.x;
+        Run("stick Canvas/PanelGame/PanelCamera/JoystickMoveCamera/BackgroundImage 100 0", "wait 1");
+        Assert.Equal(x + 1, camera.position.x, 1);
+        Run("wait 8");
+        Assert.InRange(camera.position.x, bound - 0.02f, bound);
+        x = camera.position.x;
         Run("release Canvas/PanelGame/PanelCamera/JoystickMoveCamera/BackgroundImage", "stick Canvas/PanelGame/PanelCamera/JoystickMoveCamera/BackgroundImage -100 0", "wait 0.02");
-        Assert.Equal(lastX - 1, At("Main Camera").transform.position.x);
+        Assert.Equal(x - 0.02f, camera.position.x, 3);
     }
 
     [Fact]
