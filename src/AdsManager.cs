@@ -16,10 +16,10 @@ public class AdsManager : MonoBehaviour
             if (Advertisement.IsReady("video"))
             {
                 ShowOptions options = new ShowOptions { resultCallback = HandleShowResult };
-                Advertisement.Show("video", options);
                 // The game is frozen while the ad plays; HandleShowResult restores time scale on
-                // every result.
+                // every result, even one given during Show.
                 Time.timeScale = 0;
+                Advertisement.Show("video", options);
             }
             count = 0;
         }
