@@ -25,6 +25,7 @@ public class InitLevel : MonoBehaviour
         if(!PlayerPrefs.HasKey("Sound"))
         {
             PlayerPrefs.SetInt("Sound",1);
+            AudioListener.volume = 1f;
         }
         else if(PlayerPrefs.GetInt("Sound")==1)
         {
