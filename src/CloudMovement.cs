@@ -58,13 +58,12 @@ public class CloudMovement : MonoBehaviour
         // Moves a fixed amount per frame, so drift speed depends on frame rate.
         if(this.transform.position.x<endx)
         { 
-            float a=this.transform.position.x+speed;
-            this.transform.position=new Vector3(a,transform.position.y,(float)posz);
+            this.transform.position=new Vector3(this.transform.position.x+speed,transform.position.y,posz);
         }
         else
         {
             // Past endx the cloud hides and resets, waiting to be relaunched.
-            this.transform.position=new Vector3(startx,transform.position.y,(float)posz);
+            this.transform.position=new Vector3(startx,transform.position.y,posz);
             ismove=false;
             gbr.enabled=false;
         }
