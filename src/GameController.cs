@@ -63,7 +63,7 @@ public class GameController : MonoBehaviour
             {
                 StartPos=GameObject.Find("Start"+i.ToString());
             }
-            Ball = (GameObject)Instantiate(BallPrefab, StartPos.transform.position, Quaternion.identity);
+            Ball = Instantiate(BallPrefab, StartPos.transform.position, Quaternion.identity);
         }
     }
     public void spawnStar()
@@ -74,15 +74,15 @@ public class GameController : MonoBehaviour
             StarPos=GameObject.Find("Star ("+i.ToString()+")");
             if(i==1)
             {
-                Star1 = (GameObject)Instantiate(StarPrefab, StarPos.transform.position, Quaternion.identity);
+                Star1 = Instantiate(StarPrefab, StarPos.transform.position, Quaternion.identity);
             }
             else if(i==2)
             {
-                Star2 = (GameObject)Instantiate(StarPrefab, StarPos.transform.position, Quaternion.identity);
+                Star2 = Instantiate(StarPrefab, StarPos.transform.position, Quaternion.identity);
             }
             else if(i==3)
             {
-                Star3 = (GameObject)Instantiate(StarPrefab, StarPos.transform.position, Quaternion.identity);
+                Star3 = Instantiate(StarPrefab, StarPos.transform.position, Quaternion.identity);
             }
         }
     }

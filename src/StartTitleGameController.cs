@@ -32,7 +32,7 @@ public class StartTitleGameController : MonoBehaviour
 
 	public void spawnBall ()
 	{
-		Ball = (GameObject)Instantiate (BallPrefab, StartPos.transform.position, Quaternion.identity);
+		Ball = Instantiate (BallPrefab, StartPos.transform.position, Quaternion.identity);
 		// Counts spawns, not balls still alive, so destroyed balls are not replaced.
 		JumlahBola ++;
 	}

@@ -15,9 +15,9 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) => Engine.Wake(Engine.Copy((GameObject)original));
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            var copy = Engine.Copy((GameObject)original);
+            var copy = Engine.Copy(original);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             return Engine.Wake(copy);
