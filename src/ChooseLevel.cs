@@ -18,8 +18,7 @@ public class ChooseLevel : MonoBehaviour
     void Start()
     {   
         music.play();
-        // -1 keeps the screen awake.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         startlvl=false;
         UIstar1 = GameObject.Find("/Canvas/LevelPreview/Star1").GetComponent<Image>();
         UIstar2 = GameObject.Find("/Canvas/LevelPreview/Star2").GetComponent<Image>();
