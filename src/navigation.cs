@@ -237,8 +237,7 @@ public class navigation : MonoBehaviour {
 			// Moves only if the target stays strictly inside the level bounds; otherwise the step
 			// is dropped.
 			if (camerapos.x + direction.x > batascamx1min && camerapos.x + direction.x < batascamx1max && camerapos.z + direction.z> batascamy1min && camerapos.z + direction.z < batascamy1max) {
-				Vector3 des = camerapos + direction;
-				transform.position = des;
+				transform.position = camerapos + direction;
 		}
 	}
 
@@ -247,8 +246,7 @@ public class navigation : MonoBehaviour {
 		// Whole step is rejected at a bound, so the camera stops instead of sliding along the
 		// edge.
 		if (camerapos.x + x > batascamx1min && camerapos.x + x < batascamx1max && camerapos.z + z> batascamy1min && camerapos.z + z < batascamy1max) {
-			Vector3 des = camerapos + new Vector3(x, 0f, z);
-			maincamera.transform.position = des;
+			maincamera.transform.position = camerapos + new Vector3(x, 0f, z);
 		}
 	}
 
