@@ -117,7 +117,7 @@ public class BallMovement : MonoBehaviour
     public void respawn()
     {
         rigid.transform.position=posawal;
-        move=new Vector3(0, 0, 0);
+        move=Vector3.zero;
         moveable=false;
         rigid.velocity = Vector3.zero;
         Debug.Log("sleep");

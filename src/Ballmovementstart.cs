@@ -106,7 +106,7 @@ public class Ballmovementstart : MonoBehaviour
     public void respawn()
     {
         rigid.transform.position=posawal;
-        move=new Vector3(0, 0, 0);
+        move=Vector3.zero;
         rigid.velocity = Vector3.zero;
     }
     /// <summary>
